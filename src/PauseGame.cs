@@ -1,0 +1,83 @@
+using UnityEngine;
+
+/// <summary>
+/// Escape opens a slide-in pause bar. CanPause gates opening only; closing is always allowed.
+/// </summary>
+public class PauseGame : MonoBehaviour
+{
+	public bool IsOpen;
+
+	public GameObject PauseMenu;
+
+	public GameObject GamePanel;
+
+	public LeanTweenType easeType;
+
+	public RectTransform sideBar;
+
+	public PlayerMovement player;
+
+    public bool CantMoveBool;
+
+    public bool CanPause;
+
+	private void Start()
+	{
+		player = GameObject.Find("Player").GetComponent<PlayerMovement>();
+	}
+
+	private void Update()
+	{
+		if (Input.GetButtonDown("Escape") && !IsOpen && CanPause)
+		{
+			// Records that the player was already frozen, so Unpause keeps them frozen instead of
+			// freeing them.
+			if (!player.CanMove)
+			{
+				CantMoveBool = true;
+			}
+			IsOpen = true;
+			player.CanMove = false;
+			Cursor.lockState = CursorLockMode.None;
+			Cursor.visible = true;
+			// With time scale zero, the sidebar tweens need setIgnoreTimeScale or they would never
+			// move.
+			Time.timeScale = 0f;
+			PauseMenu.SetActive(value: true);
+			GamePanel.SetActive(value: false);
+			LeanTween.moveX(sideBar, 123.2f, 2f).setEase(easeType).setIgnoreTimeScale(value: true);
+            AudioListener.pause = true;
+		}
+		else if (Input.GetButtonDown("Escape") && IsOpen)
+		{
+			// Unpause runs when the slide-out completes, so the game stays frozen for the full 2
+			// seconds.
+			LeanTween.moveX(sideBar, -123.2f, 2f).setEase(easeType).setIgnoreTimeScale(value: true).setOnComplete(Unpause);
+        }
+	}
+
+	public void Unpause()
+	{
+        if (CantMoveBool == true)
+        {
+            CantMoveBool = false;
+            player.CanMove = false;
+        }
+        else
+        {
+            player.CanMove = true;
+        }
+		IsOpen = false;
+		Cursor.lockState = CursorLockMode.Locked;
+		Cursor.visible = false;
+		Time.timeScale = 1f;
+		PauseMenu.SetActive(value: false);
+		GamePanel.SetActive(value: true);
+        AudioListener.pause = false;
+    }
+
+	public void ResumeButton()
+	{
+		LeanTween.moveX(sideBar, -123.2f, 2f).setEase(easeType).setIgnoreTimeScale(value: true).setOnComplete(Unpause);
+    }
+}
