@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class PlayerMovement : MonoBehaviour
+{
+	public float Health;
+
+	public int RoomNumber;
+
+	public bool CanMove = true;
+}
