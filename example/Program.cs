@@ -20,10 +20,10 @@ Console.WriteLine($"Menu camera after the mouse moved (3, -4): {scene.MenuCamera
 
 Input.PressButton("Escape");
 GameScene.Play(2.1f);
-Console.WriteLine($"Escape: open {scene.Pause.IsOpen}, time scale {Time.timeScale}, can move {scene.Player.CanMove}, cursor {Cursor.lockState} visible {Cursor.visible}, pause menu {scene.Pause.PauseMenu.activeSelf}, game panel {scene.Pause.GamePanel.activeSelf}, audio paused {AudioListener.pause}, sidebar x {scene.Pause.sideBar.anchoredPosition.x}");
+Console.WriteLine($"Escape: {PauseState()}");
 scene.Pause.ResumeButton();
 GameScene.Play(2.1f);
-Console.WriteLine($"Resume: open {scene.Pause.IsOpen}, time scale {Time.timeScale}, can move {scene.Player.CanMove}, cursor {Cursor.lockState} visible {Cursor.visible}, pause menu {scene.Pause.PauseMenu.activeSelf}, game panel {scene.Pause.GamePanel.activeSelf}, audio paused {AudioListener.pause}, sidebar x {scene.Pause.sideBar.anchoredPosition.x}");
+Console.WriteLine($"Resume: {PauseState()}");
 
 Time.timeScale = 0f;
 RectTransform menu = scene.Menu.ActualMenu.GetComponent<RectTransform>();
@@ -69,3 +69,5 @@ scene.Feedback.OpenWebsite();
 Time.timeScale = 0f;
 scene.Chapters.GoToScene("Chapter2");
 Console.WriteLine($"Chapter select: loaded scenes {string.Join(", ", SceneManager.loadedScenes)}, time scale {Time.timeScale}");
+
+string PauseState() => $"open {scene.Pause.IsOpen}, time scale {Time.timeScale}, can move {scene.Player.CanMove}, cursor {Cursor.lockState} visible {Cursor.visible}, pause menu {scene.Pause.PauseMenu.activeSelf}, game panel {scene.Pause.GamePanel.activeSelf}, audio paused {AudioListener.pause}, sidebar x {scene.Pause.sideBar.anchoredPosition.x}";
