@@ -21,6 +21,8 @@ public class PauseGame : MonoBehaviour
 
     public bool CanPause;
 
+	private bool closing;
+
 	private void Start()
 	{
 		player = GameObject.Find("Player").GetComponent<PlayerMovement>();
@@ -48,10 +50,11 @@ public class PauseGame : MonoBehaviour
 			LeanTween.moveX(sideBar, 123.2f, 2f).setEase(easeType).setIgnoreTimeScale(value: true);
             AudioListener.pause = true;
 		}
-		else if (Input.GetButtonDown("Escape") && IsOpen)
+		else if (Input.GetButtonDown("Escape") && IsOpen && !closing)
 		{
 			// Unpause runs when the slide-out completes, so the game stays frozen for the full 2
-			// seconds.
+			// seconds; a second close during the slide-out queues no second Unpause.
+			closing = true;
 			LeanTween.moveX(sideBar, -123.2f, 2f).setEase(easeType).setIgnoreTimeScale(value: true).setOnComplete(Unpause);
         }
 	}
@@ -68,6 +71,7 @@ public class PauseGame : MonoBehaviour
             player.CanMove = true;
         }
 		IsOpen = false;
+		closing = false;
 		Cursor.lockState = CursorLockMode.Locked;
 		Cursor.visible = false;
 		Time.timeScale = 1f;
@@ -78,6 +82,11 @@ public class PauseGame : MonoBehaviour
 
 	public void ResumeButton()
 	{
+		if (closing)
+		{
+			return;
+		}
+		closing = true;
 		LeanTween.moveX(sideBar, -123.2f, 2f).setEase(easeType).setIgnoreTimeScale(value: true).setOnComplete(Unpause);
     }
 }

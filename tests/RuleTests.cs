@@ -31,6 +31,15 @@ public class RuleTests
 		PauseAndResume();
 		Assert.False(scene.Pause.IsOpen);
 		Assert.False(scene.Player.CanMove);
+		Input.PressButton("Escape");
+		GameScene.Play(2.1f);
+		Input.PressButton("Escape");
+		GameScene.Play(0.5f);
+		Input.PressButton("Escape");
+		GameScene.Play(0.5f);
+		scene.Pause.ResumeButton();
+		GameScene.Play(2.1f);
+		Assert.False(scene.Player.CanMove);
 		scene.Player.CanMove = true;
 		PauseAndResume();
 		Assert.True(scene.Player.CanMove);
