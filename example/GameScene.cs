@@ -96,7 +96,7 @@ public class GameScene
 	private static GameObject Hidden(string name)
 	{
 		GameObject hidden = new GameObject(name);
-		hidden.SetActive(value: false);
+		hidden.SetActive(false);
 		return hidden;
 	}
 

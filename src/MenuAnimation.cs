@@ -26,19 +26,19 @@ public class MenuAnimation : MonoBehaviour
 	/// </summary>
 	public void OpenMenu()
 	{
-		LeanTween.moveY(ActualMenu.GetComponent<RectTransform>(), 0f, AnimationTime).setEase(easeOutType).setIgnoreTimeScale(value: true);
+		LeanTween.moveY(ActualMenu.GetComponent<RectTransform>(), 0f, AnimationTime).setEase(easeOutType).setIgnoreTimeScale(true);
 	}
 
 	public void CloseMenu()
 	{
 		// Hidden only after the slide-down finishes.
 		LeanTween.moveY(ActualMenu.GetComponent<RectTransform>(), -300f, AnimationTime).setEase(easeOutType).setOnComplete(HideMenu)
-			.setIgnoreTimeScale(value: true);
+			.setIgnoreTimeScale(true);
 	}
 
 	public void HideMenu()
 	{
-		MenuBackground.SetActive(value: false);
+		MenuBackground.SetActive(false);
 		// Only menus flagged as pausing resume time and relock the cursor when closed.
 		if (TimeScaleChanger)
 		{

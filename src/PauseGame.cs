@@ -45,9 +45,9 @@ public class PauseGame : MonoBehaviour
 			// With time scale zero, the sidebar tweens need setIgnoreTimeScale or they would never
 			// move.
 			Time.timeScale = 0f;
-			PauseMenu.SetActive(value: true);
-			GamePanel.SetActive(value: false);
-			LeanTween.moveX(sideBar, 123.2f, 2f).setEase(easeType).setIgnoreTimeScale(value: true);
+			PauseMenu.SetActive(true);
+			GamePanel.SetActive(false);
+			LeanTween.moveX(sideBar, 123.2f, 2f).setEase(easeType).setIgnoreTimeScale(true);
             AudioListener.pause = true;
 		}
 		else if (Input.GetButtonDown("Escape") && IsOpen && !closing)
@@ -55,7 +55,7 @@ public class PauseGame : MonoBehaviour
 			// Unpause runs when the slide-out completes, so the game stays frozen for the full 2
 			// seconds; a second close during the slide-out queues no second Unpause.
 			closing = true;
-			LeanTween.moveX(sideBar, -123.2f, 2f).setEase(easeType).setIgnoreTimeScale(value: true).setOnComplete(Unpause);
+			LeanTween.moveX(sideBar, -123.2f, 2f).setEase(easeType).setIgnoreTimeScale(true).setOnComplete(Unpause);
         }
 	}
 
@@ -75,8 +75,8 @@ public class PauseGame : MonoBehaviour
 		Cursor.lockState = CursorLockMode.Locked;
 		Cursor.visible = false;
 		Time.timeScale = 1f;
-		PauseMenu.SetActive(value: false);
-		GamePanel.SetActive(value: true);
+		PauseMenu.SetActive(false);
+		GamePanel.SetActive(true);
         AudioListener.pause = false;
     }
 
@@ -87,6 +87,6 @@ public class PauseGame : MonoBehaviour
 			return;
 		}
 		closing = true;
-		LeanTween.moveX(sideBar, -123.2f, 2f).setEase(easeType).setIgnoreTimeScale(value: true).setOnComplete(Unpause);
+		LeanTween.moveX(sideBar, -123.2f, 2f).setEase(easeType).setIgnoreTimeScale(true).setOnComplete(Unpause);
     }
 }

@@ -18,15 +18,15 @@ public class PillRandomizer : MonoBehaviour
 		// earlier activations, so the order sets the odds.
 		if (Random.Range(0, 8) == 1 && !Key2.active && !Key3.active)
 		{
-			Key.SetActive(value: true);
+			Key.SetActive(true);
 		}
 		if (Random.Range(0, 8) == 1 && !Key.active && !Key3.active)
 		{
-			Key2.SetActive(value: true);
+			Key2.SetActive(true);
 		}
 		if (Random.Range(0, 12) == 1 && !Key.active && !Key2.active)
 		{
-			Key3.SetActive(value: true);
+			Key3.SetActive(true);
 		}
 	}
 

@@ -97,7 +97,7 @@ public class RuleTests
 	[Fact]
 	public void NoPlaceLabelNothingHappens()
 	{
-		scene.PlaceLabel.gameObject.SetActive(value: false);
+		scene.PlaceLabel.gameObject.SetActive(false);
 		PlayerLoop.Step(GameScene.Frame);
 		Assert.Null(scene.PlaceLabel.stateName);
 	}
