@@ -23,9 +23,9 @@ public class MenuCameraMove : MonoBehaviour
 	private void Update()
 	{
 		rotationX += Input.GetAxis("Mouse X") * lookSpeed;
-		rotationX = Mathf.Clamp(rotationX, 0f - lookXLimit, lookXLimit);
+		rotationX = Mathf.Clamp(rotationX, -lookXLimit, lookXLimit);
 		rotationY += Input.GetAxis("Mouse Y") * lookSpeed;
-		rotationY = Mathf.Clamp(rotationY, 0f - lookYLimit, lookYLimit);
+		rotationY = Mathf.Clamp(rotationY, -lookYLimit, lookYLimit);
 		playerCamera.transform.localRotation = Quaternion.Euler(rotationX, 0f, rotationZ);
 		playerCamera.transform.localRotation = Quaternion.Euler(rotationX, rotationY, rotationZ);
 	}

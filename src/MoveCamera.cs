@@ -9,6 +9,6 @@ public class MoveCamera : MonoBehaviour
 
 	private void Update()
 	{
-		base.transform.position = player.transform.position;
+		transform.position = player.transform.position;
 	}
 }
